@@ -1,0 +1,6 @@
+/// <summary>
+/// A colour choice for the player.
+/// </summary>
+public enum ColorOption
+{
+}
