@@ -163,7 +163,7 @@ public class HighScores
             {
                 scores[i] = score;
                 levels[i] = level;
-                ret = 0;
+                ret = isNewScore ? ret : i;
                 break;
             }
             // Strict comparison, so an equal score goes after the existing one.

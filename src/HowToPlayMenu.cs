@@ -18,6 +18,7 @@ public class HowToPlayMenu : MonoBehaviour
     public void SkipTutorial()
     {
         HidePanel();
+        Game.Instance.Resume();
         Application.LoadLevel("loadingScreen");
     }
     public void PlayTutorial()

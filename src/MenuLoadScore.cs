@@ -13,6 +13,7 @@ public class MenuLoadScore : MonoBehaviour {
 	private void OnEnable () {
 
         HighScores scores = new HighScores();
+        scores.GetClassicLocalScores();
         // rank is 1-based: rank 1 reads index 0. It must be at least 1 and within the score
         // arrays.
         int index = rank - 1;
