@@ -313,7 +313,11 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour behaviour in Running())
 			{
-				Send(behaviour, "Update");
+				// One added during this frame's Starts waits for its own Start next frame.
+				if (behaviour.started)
+				{
+					Send(behaviour, "Update");
+				}
 			}
 			foreach (MonoBehaviour behaviour in Running())
 			{
