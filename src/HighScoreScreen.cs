@@ -21,6 +21,8 @@ public class HighScoreScreen : MonoBehaviour
 
     private string gameMode;
     private bool global;
+    // Counts the PopulateList calls, so a global load that finishes after a newer call adds no rows.
+    private int populateCount;
 
     // Use this for initialization
     void Start()
@@ -95,7 +97,10 @@ public class HighScoreScreen : MonoBehaviour
         return list;
     }
 
-    public static Score[] createScoresFromLeaderboard(ILeaderboard lb)
+    /// <summary>
+    /// The scores are handed to loaded once the user profiles have loaded.
+    /// </summary>
+    public static void createScoresFromLeaderboard(ILeaderboard lb, System.Action<Score[]> loaded)
     {
         // Caps the list at 10 entries.
         int numScores = Mathf.Min(lb.scores.Length, 10);
@@ -120,9 +125,8 @@ public class HighScoreScreen : MonoBehaviour
                 string userId = user != null ? user.userName : "Unknown";
                 scores[i] = new Score(score.rank, score.value, 0, userId);
             }
+            loaded(scores);
         });
-
-        return scores;
     }
 
     /// <summary>
@@ -131,6 +135,7 @@ public class HighScoreScreen : MonoBehaviour
     public void PopulateList()
     {
         ClearList();
+        int request = ++populateCount;
 
         HighScores scores = new HighScores();
 
@@ -167,6 +172,10 @@ public class HighScoreScreen : MonoBehaviour
                     PlayGamesLocalUser currentUser = (PlayGamesLocalUser)Social.localUser;
                     Social.LoadUsers(userIds, (users) =>
                     {
+                        if (request != populateCount)
+                        {
+                            return;
+                        }
                         for (int i = 0; i < numScores; ++i)
                         {
                             IScore score = lb.scores[i];

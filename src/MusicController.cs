@@ -43,7 +43,7 @@ public class MusicController : MonoBehaviour {
                 // The sign of factor comes from whichever of FadeIn or FadeOut was called last.
                 Tracks[CurrentTrack].volume += factor * Time.deltaTime;
 
-                if (fadingIn && Tracks[CurrentTrack].volume > 1)
+                if (fadingIn && Tracks[CurrentTrack].volume >= 1)
                 {
                     fadingIn = false;
                 }

@@ -151,6 +151,8 @@ public class HighScoreTests : SceneTest
 
 		ILeaderboard board = new HighScores().GetClassicGlobalScores();
 		board.LoadScores(ok => { });
-		Assert.Equal(new[] { "1 Unknown 5000", "2 Player 800" }, HighScoreScreen.createScoresFromLeaderboard(board).Select(s => s.rank + " " + s.userID + " " + s.value));
+		Score[] top = null;
+		HighScoreScreen.createScoresFromLeaderboard(board, loaded => top = loaded);
+		Assert.Equal(new[] { "1 Unknown 5000", "2 Player 800" }, top.Select(s => s.rank + " " + s.userID + " " + s.value));
 	}
 }

@@ -100,7 +100,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(0, tracks[0].volume, 3);
 		controller.FadeIn(1);
 		Run(15);
-		Assert.Equal(1.1f, tracks[0].volume, 3);
+		Assert.Equal(1, tracks[0].volume);
 
 		MusicFadeOut fader = tracks[1].gameObject.AddComponent<MusicFadeOut>();
 		fader.fadeSpeed = 1;

@@ -199,7 +199,16 @@ namespace UnityEngine
 	{
 		bool playing;
 		public float time;
-		public float volume = 1;
+		float level = 1;
+
+		/// <summary>
+		/// Kept between 0 and 1, as the engine keeps it.
+		/// </summary>
+		public float volume
+		{
+			get { return level; }
+			set { level = Math.Clamp(value, 0f, 1f); }
+		}
 
 		/// <summary>
 		/// A disabled source plays nothing.
