@@ -191,8 +191,8 @@ public class HighScoreScreen : MonoBehaviour
             else
             {
                 // Cannot connect to server
-                GameObject i = (GameObject)Instantiate(ListItem);
-                HighScoreItem item = i.GetComponent<HighScoreItem>();
+                GameObject row = Instantiate(ListItem);
+                HighScoreItem item = row.GetComponent<HighScoreItem>();
                 item.RankLabel.text = string.Empty;
                 item.UsernameLabel.text = "Cannot connect to server";
                 item.ScoreLabel.text = string.Empty;
@@ -246,8 +246,8 @@ public class HighScoreScreen : MonoBehaviour
         {
             return;
         }
-        GameObject i = (GameObject)Instantiate(ListItem);
-        HighScoreItem item = i.GetComponent<HighScoreItem>();
+        GameObject row = Instantiate(ListItem);
+        HighScoreItem item = row.GetComponent<HighScoreItem>();
         item.RankLabel.text = s.rank.ToString();
         item.UsernameLabel.text = s.userID;
         item.UsernameLabel.color = s.isActiveUser ? activeColor : normalColor;

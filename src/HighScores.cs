@@ -56,8 +56,7 @@ public class HighScores
         }
 
         Game.Instance.Services.AddClassicScore(score);
-        int rank = SaveScores("classic", score, level);
-        return rank;
+        return SaveScores("classic", score, level);
     }
 
     public int AddTimeTrialScore(int score, int level)
@@ -78,8 +77,7 @@ public class HighScores
         }
 
         Game.Instance.Services.AddTimeTrialScore(score);
-        int rank = SaveScores("time_trial", score, level);
-        return rank;
+        return SaveScores("time_trial", score, level);
     }
 
     public ILeaderboard GetClassicGlobalScores()
@@ -95,15 +93,13 @@ public class HighScores
     public Score[] GetClassicLocalScores()
     {
         LoadScores("classic");
-        Score[] list = GetScoreList();
-        return list;
+        return GetScoreList();
     }
 
     public Score[] GetTimeTrialLocalScores()
     {
         LoadScores("time_trial");
-        Score[] list = GetScoreList();
-        return list;
+        return GetScoreList();
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public class MenuLoadScore : MonoBehaviour {
             if (scores.Scores[index] == 0)
             {
                 // An empty score slot still shows its rank number, just without a score.
-                gameObject.GetComponent<Text>().text = (index + 1) + string.Empty;
+                gameObject.GetComponent<Text>().text = (index + 1).ToString();
             }
             else
             {

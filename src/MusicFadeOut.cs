@@ -6,11 +6,11 @@ public class MusicFadeOut : MonoBehaviour {
     private bool fade;
 
     // The music source on this object
-    private UnityEngine.AudioSource music;
+    private AudioSource music;
 
     void Start()
     {
-        music = gameObject.GetComponent<UnityEngine.AudioSource>();
+        music = gameObject.GetComponent<AudioSource>();
     }
 
 
