@@ -122,8 +122,8 @@ public class HighScoreScreen : MonoBehaviour
             {
                 IScore score = lb.scores[i];
                 IUserProfile user = users[i];
-                string userId = user != null ? user.userName : "Unknown";
-                scores[i] = new Score(score.rank, score.value, 0, userId);
+                string userName = user != null ? user.userName : "Unknown";
+                scores[i] = new Score(score.rank, score.value, 0, userName);
             }
             loaded(scores);
         });
@@ -180,10 +180,10 @@ public class HighScoreScreen : MonoBehaviour
                         {
                             IScore score = lb.scores[i];
                             IUserProfile user = users[i];
-                            string userId = user != null ? user.userName : "Unknown";
+                            string userName = user != null ? user.userName : "Unknown";
                             // The row is highlighted when the profile id matches the signed-in
                             // player.
-                            createHighScoreItem(new Score(score.rank, score.value, 0, userId, user != null && user.id.Equals(currentUser.id)));
+                            createHighScoreItem(new Score(score.rank, score.value, 0, userName, user != null && user.id.Equals(currentUser.id)));
                         }
                     });
                 });

@@ -7,12 +7,12 @@ public class HowToPlayMenu : MonoBehaviour
     /// Delay in seconds before the panel appears.
     /// </summary>
     public float time;
-    private float startTime;
+    private float elapsedTime;
 
     // Use this for initialization
     void Start ()
     {
-        startTime = 0;
+        elapsedTime = 0;
     }
 	
     public void SkipTutorial()
@@ -41,7 +41,7 @@ public class HowToPlayMenu : MonoBehaviour
     {
         // Once the delay has passed, this runs every frame while active; hiding the panel
         // deactivates this object, which stops Update.
-        if (startTime >= time)
+        if (elapsedTime >= time)
         {
             Game.Instance.Pause();
             ShowPanel();
@@ -49,7 +49,7 @@ public class HowToPlayMenu : MonoBehaviour
         }
         else
         {
-            startTime += Time.deltaTime;
+            elapsedTime += Time.deltaTime;
         }
     }
 }

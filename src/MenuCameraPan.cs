@@ -69,9 +69,9 @@ public class MenuCameraPan : MonoBehaviour {
         float y = (ay/5f) * Mathf.Cos(time * yPeriod);
 
 		// Move the camera
-		Vector3 dist = transform.position;
+		Vector3 position = transform.position;
 		// Lerp clamps t to 1, so a large ease or a long frame jumps straight to the target offset.
-		transform.position = Vector3.Lerp(dist, new Vector3(dist.x + x, dist.y + y, dist.z), Time.deltaTime * ease);
+		transform.position = Vector3.Lerp(position, new Vector3(position.x + x, position.y + y, position.z), Time.deltaTime * ease);
 
         // Update the timer
         time += Time.deltaTime;

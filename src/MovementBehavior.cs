@@ -30,8 +30,8 @@ public class MovementBehavior : MonoBehaviour {
 		float y = Mathf.Cos(Time.time * yPeriod);
 
 		// Move the object
-		Vector3 dist = transform.position;
-		transform.position = Vector3.Lerp(dist, new Vector3(dist.x + x, dist.y + y, dist.z), Time.deltaTime * ease);
+		Vector3 position = transform.position;
+		transform.position = Vector3.Lerp(position, new Vector3(position.x + x, position.y + y, position.z), Time.deltaTime * ease);
 
 	}
 
